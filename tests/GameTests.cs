@@ -38,12 +38,18 @@ public class GameTests
 
     static Enemy Spawn(GameObject prefab, float x, float y) => Object.Instantiate(prefab, new Vector3(x, y, 0), Quaternion.identity).GetComponent<Enemy>();
 
+    static Enemy Still(GameObject prefab, float x, float y)
+    {
+        Enemy enemy = Spawn(prefab, x, y);
+        enemy.GetComponent<EnemyMovement>().enabled = false;
+        return enemy;
+    }
+
     // an enemy that stands still and lasts
     Enemy Target(float x, float y)
     {
-        Enemy enemy = Spawn(spawner.Enemies[0], x, y);
+        Enemy enemy = Still(spawner.Enemies[0], x, y);
         enemy.health = 1000;
-        enemy.GetComponent<EnemyMovement>().enabled = false;
         return enemy;
     }
 
@@ -185,8 +191,7 @@ public class GameTests
     public void GreenSlimesShootBallsAtThePlayer()
     {
         Field();
-        Green_Ball_Spawner spitter = Spawn(spawner.Enemies[1], 5, 0).GetComponent<Green_Ball_Spawner>();
-        spitter.GetComponent<EnemyMovement>().enabled = false;
+        Green_Ball_Spawner spitter = Still(spawner.Enemies[1], 5, 0).GetComponent<Green_Ball_Spawner>();
         spitter.MinRNG = spitter.MaxRNG = 0.1f;
         Scenes.Play(5);
         Assert.True(player.health < 100);
@@ -196,7 +201,7 @@ public class GameTests
     public void BigGreenSlimeThrowsFourBallsEveryFiveSeconds()
     {
         Field();
-        Spawn(spawner.Bosses[0], 20, 0).GetComponent<EnemyMovement>().enabled = false;
+        Still(spawner.Bosses[0], 20, 0);
         Scenes.Play(4.9f);
         Assert.Empty(Clones("Green Ball"));
         Scenes.Play(0.2f);
@@ -208,7 +213,7 @@ public class GameTests
     public void BigSpikySlimeSendsFourSpikyBallsOutInFourDirections()
     {
         Field();
-        Spawn(spawner.Bosses[1], 20, 0).GetComponent<EnemyMovement>().enabled = false;
+        Still(spawner.Bosses[1], 20, 0);
         Scenes.Play(5.1f);
         List<Vector2> velocities = Clones("Spiky Ball").Select(b => b.GetComponent<Rigidbody2D>().velocity).ToList();
         Assert.Equal(new[] { "(6.0, 0.0)", "(-6.0, 0.0)", "(0.0, 6.0)", "(0.0, -6.0)" }, velocities.Select(v => v.ToString()));
@@ -218,8 +223,7 @@ public class GameTests
     public void RedBallsCircleTheBossThenFlyAtThePlayer()
     {
         Field();
-        GameObject boss = Spawn(spawner.Bosses[2], 15, 0).gameObject;
-        boss.GetComponent<EnemyMovement>().enabled = false;
+        GameObject boss = Still(spawner.Bosses[2], 15, 0).gameObject;
         Scenes.Play(3);
         GameObject ball = Clones("Red Ball").Single();
         Vector3 before = ball.transform.position;
@@ -235,7 +239,7 @@ public class GameTests
     public void TrollBringsHordesAroundThePlayerFromTenSeconds()
     {
         Field();
-        Spawn(spawner.Bosses[3], 20, 0).GetComponent<EnemyMovement>().enabled = false;
+        Still(spawner.Bosses[3], 20, 0);
         Scenes.Play(9.9f);
         Assert.Empty(Clones("Slime"));
         Scenes.Play(0.2f);
