@@ -93,7 +93,7 @@ namespace UnityEngine
         {
             float dx = centre.x - c.transform.position.x;
             float dy = centre.y - c.transform.position.y;
-            float reach = radius + c.radius * Math.Abs(c.transform.localScale.x);
+            float reach = radius + c.Reach;
             return dx * dx + dy * dy < reach * reach;
         }
 
@@ -132,7 +132,7 @@ namespace UnityEngine
             {
                 for (int j = i + 1; j < all.Count; j++)
                 {
-                    if (all[i].gameObject != all[j].gameObject && Overlap(all[i].transform.position, all[i].radius * Math.Abs(all[i].transform.localScale.x), all[j]))
+                    if (all[i].gameObject != all[j].gameObject && Overlap(all[i].transform.position, all[i].Reach, all[j]))
                     {
                         pairs.Add((all[i], all[j]));
                     }
@@ -151,14 +151,16 @@ namespace UnityEngine
         {
             foreach ((Collider2D a, Collider2D b) in pairs)
             {
-                foreach (MonoBehaviour m in a.gameObject.components.OfType<MonoBehaviour>())
-                {
-                    Call(m, message, b);
-                }
-                foreach (MonoBehaviour m in b.gameObject.components.OfType<MonoBehaviour>())
-                {
-                    Call(m, message, a);
-                }
+                Send(a, message, b);
+                Send(b, message, a);
+            }
+        }
+
+        static void Send(Collider2D to, string message, Collider2D other)
+        {
+            foreach (MonoBehaviour m in to.gameObject.components.OfType<MonoBehaviour>())
+            {
+                Call(m, message, other);
             }
         }
 

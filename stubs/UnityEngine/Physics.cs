@@ -27,6 +27,8 @@ namespace UnityEngine
     public class Collider2D : Behaviour
     {
         public float radius = 0.5f;
+
+        internal float Reach => radius * Math.Abs(transform.localScale.x);
     }
 
     public class CapsuleCollider2D : Collider2D
