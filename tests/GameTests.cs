@@ -158,6 +158,9 @@ public class GameTests
         Clones("Slime").ForEach(Object.Destroy);
         Scenes.Play(210);
         Assert.Equal(2, spawner.Wave);
+        spawner.Wave = 6;
+        Scenes.Play(65);
+        Assert.Single(Clones("God"));
     }
 
     [Fact]
@@ -179,7 +182,9 @@ public class GameTests
         Assert.True(slime == null);
         Assert.Empty(Clones("Chest"));
 
-        Spawn(spawner.Bosses[0], 10, 0).TakeDamage(1000);
+        Enemy boss = Spawn(spawner.Bosses[0], 10, 0);
+        boss.TakeDamage(1000);
+        boss.TakeDamage(1000);
         Assert.Single(Clones("Chest"));
         Enemy lucky = Spawn(spawner.Enemies[0], -10, 0);
         lucky.updateLoot(1, new List<Difficulty> { new Difficulty { Lootchance = 2 } });
@@ -233,6 +238,11 @@ public class GameTests
         Scenes.Play(8);
         Assert.Equal(4, Clones("Red Ball").Count);
         Assert.All(Clones("Red Ball"), b => Assert.True(b.GetComponent<Rigidbody2D>().velocity.x < -7));
+        Scenes.Play(3);
+        Assert.Empty(Clones("Red Ball"));
+        Assert.Equal(92, player.health);
+        Scenes.Play(5);
+        Assert.NotEmpty(Clones("Red Ball"));
     }
 
     [Fact]

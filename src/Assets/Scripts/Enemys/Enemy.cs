@@ -40,6 +40,10 @@ public class Enemy : MonoBehaviour
     }
     public void TakeDamage(float dmg)
     {
+        if (health <= 0)
+        {
+            return;
+        }
         health -= dmg;
         if (health <= 0)
         {

@@ -74,6 +74,10 @@ public class EnemySpawner : MonoBehaviour
         while(Wave < 6)
         {
             yield return new WaitForSeconds(60);
+            if (Wave == 6)
+            {
+                break;
+            }
             float x = 0;
             float y = 0;
             int Rng = Random.Range(1, 5);
