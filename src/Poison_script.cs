@@ -8,7 +8,6 @@ public class Poison_script : MonoBehaviour
     Tool_Spawner_script Tools;
     int Level = 1;
 
-    Enemy enemy;
     // Start is called before the first frame update
     void Start()
     {

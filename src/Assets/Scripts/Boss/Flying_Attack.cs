@@ -20,7 +20,7 @@ public class Flying_Attack : MonoBehaviour
         {
             float timer = Random.Range(0.1f, 0.5f);
             float rngPos;
-            if(Random.Range(0, 2)== 1f)
+            if(Random.Range(0, 2)== 1)
             {
                 rngPos = Random.Range(transform.position.x + 1, transform.position.x + 5);
             }

@@ -49,13 +49,13 @@ public class Enemy : MonoBehaviour
         {
             if (Boss)
             {
-                Instantiate(Chest, (Vector3)gameObject.GetComponent<Rigidbody2D>().position, Quaternion.identity);
+                Instantiate(Chest, gameObject.GetComponent<Rigidbody2D>().position, Quaternion.identity);
             }
             else
             {
                 if(Random.Range(1,Lootchance) == 1)
                 {
-                    Instantiate(Chest, (Vector3)gameObject.GetComponent<Rigidbody2D>().position, Quaternion.identity);
+                    Instantiate(Chest, gameObject.GetComponent<Rigidbody2D>().position, Quaternion.identity);
                 }
             }
             gameObject.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 0);

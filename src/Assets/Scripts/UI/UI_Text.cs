@@ -1,7 +1,6 @@
 using TMPro;
 using UnityEngine;
 using System.Collections;
-using System.Runtime.CompilerServices;
 using System.Collections.Generic;
 
 public class UI_Text : MonoBehaviour
