@@ -19,7 +19,7 @@ public class GameTests
         Input.held.Clear();
         Input.mousePosition = new Vector3(960, 540, 0);
         Scenes.Load(1);
-        Scenes.Play(0.02f);
+        Scenes.Play(Engine.FixedStep);
         spawner = GameObject.Find("Spawner").GetComponent<EnemySpawner>();
         tools = GameObject.Find("Tool_spawner").GetComponent<Tool_Spawner_script>();
         player = GameObject.Find("Player").GetComponent<Player_Script>();
@@ -31,7 +31,7 @@ public class GameTests
         Game();
         spawner.gameObject.SetActive(false);
         Clones("").ForEach(Object.Destroy);
-        Scenes.Play(0.02f);
+        Scenes.Play(Engine.FixedStep);
     }
 
     static List<GameObject> Clones(string name) => Engine.objects.Where(o => o.name.StartsWith(name) && o.name.EndsWith("(Clone)")).ToList();
@@ -132,7 +132,7 @@ public class GameTests
         Scenes.Play(50);
         Assert.Equal("1:00", hud.Time.text);
         spawner.Wave = 3;
-        Scenes.Play(0.02f);
+        Scenes.Play(Engine.FixedStep);
         Assert.Equal("Wave 3", hud.Wave.text);
     }
 
@@ -421,7 +421,7 @@ public class GameTests
         Scenes.Play(1.02f);
         Assert.InRange(player.transform.position.x, 5.3f, 5.6f);
         tools.Tools.Single(t => t.Name == "Boots").Level = 4;
-        Scenes.Play(0.02f);
+        Scenes.Play(Engine.FixedStep);
         Assert.Equal(2, player.GetComponent<PlayerMovement>().BonusSpeed);
     }
 
