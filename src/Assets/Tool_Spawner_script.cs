@@ -45,9 +45,9 @@ public class Tools
 [System.Serializable]
 public class Difficulty // the diffculty of the game
 {
-    public float WaveEnemies;// health of enemies 
+    public float WaveEnemies;// enemies spawned each round of the wave
     public int Lootchance;// chnaces for loot
-    public float BonusEnemies;// addional health of enemies
+    public float BonusEnemies;// enemies added to each round when a boss spawns
 
 }
 
